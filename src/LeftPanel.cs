@@ -180,7 +180,7 @@ namespace Prilevo.English.Listening.Client
 			if (this.categories == null)
 			{
 				// get categories
-				this.categories = Global.Categories;
+				this.categories = Global.Categories.ToArray();
 
 				this.LoadCategories();
 			}
@@ -267,7 +267,7 @@ namespace Prilevo.English.Listening.Client
 					downloadItem.MaterialId = 0;
 					downloadItem.Name = fileName;
 					downloadItem.CategoryName = "本地资料";
-					downloadItem.Status = DownloadStatus.DownloadComplete;
+					downloadItem.Status = DownloadStatus.Finished;
 					downloadItem.LocalFilePath = localFilePath;
 
 					// select original text file

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Prilevo.Windows.UI;
 using System.Diagnostics;
-using Prilevo.Util.TryCatch;
+using Prilevo.Util;
 
 namespace Prilevo.English.Listening.Client
 {

@@ -35,7 +35,7 @@ namespace Prilevo.English.Listening.Client
 
             foreach (DownloadItem downloadItem in Global.DownloadManager.DownloadItems)
             {
-                if (downloadItem.Status == DownloadStatus.Completed && downloadItem.LastPlayed)
+                if (downloadItem.Status == DownloadStatus.Finished && downloadItem.LastPlayed)
                 {
                     AddDownloadItem(downloadItem);
                 }
@@ -153,7 +153,7 @@ namespace Prilevo.English.Listening.Client
         void Play()
         {
             DownloadItem downloadItem = SelectedDownloadItem;
-            if (downloadItem != null && downloadItem.Status == DownloadStatus.Completed)
+            if (downloadItem != null && downloadItem.Status == DownloadStatus.Finished)
             {
                 //play it
                 Global.MainForm.RightPanelMode = RightPanelMode.Playing;
@@ -172,7 +172,7 @@ namespace Prilevo.English.Listening.Client
         private void listViewContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             DownloadItem downloadItem = SelectedDownloadItem;
-            playContextMenuItem.Enabled = (downloadItem != null && downloadItem.Status == DownloadStatus.Completed);
+            playContextMenuItem.Enabled = (downloadItem != null && downloadItem.Status == DownloadStatus.Finished);
         }
 
         private void listView_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -192,7 +192,7 @@ namespace Prilevo.English.Listening.Client
         {
             DownloadItem downloadItem = SelectedDownloadItem;
 
-            playButton.Enabled = (downloadItem != null && downloadItem.Status == DownloadStatus.Completed);
+            playButton.Enabled = (downloadItem != null && downloadItem.Status == DownloadStatus.Finished);
         }
 
         private void listView_SelectedIndexChanged(object sender, EventArgs e)

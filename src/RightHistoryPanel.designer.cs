@@ -138,7 +138,7 @@ namespace Prilevo.English.Listening.Client
             // 
             this.sortPlayTimeContextMenuItem.Name = "sortPlayTimeContextMenuItem";
             this.sortPlayTimeContextMenuItem.Size = new System.Drawing.Size(122, 22);
-            this.sortPlayTimeContextMenuItem.Tag = "PlayTime";
+            this.sortPlayTimeContextMenuItem.Tag = "LastPlayTime";
             this.sortPlayTimeContextMenuItem.Text = "播放时间";
             this.sortPlayTimeContextMenuItem.Click += new System.EventHandler(this.sortContextMenuItem_Click);
             // 

@@ -6,9 +6,7 @@ using Prilevo.English.Listening.Client.Common;
 using Prilevo.English.Listening.Client.Properties;
 using System.IO;
 using System.Drawing;
-using Prilevo.Util.TryCatch.TryCatchImpl;
 using Prilevo.Util;
-using Prilevo.Util.TryCatch;
 using System.Globalization;
 using Prilevo.English.Listening.Client.Controls;
 using Prilevo.Web.ThirdParty;
@@ -187,7 +185,7 @@ namespace Prilevo.English.Listening.Client
 
         internal void ShowLyrics(DownloadItem downloadItem)
         {
-            if (downloadItem != null && downloadItem.Status == DownloadStatus.Complete)
+            if (downloadItem != null && downloadItem.Status == DownloadStatus.Finished)
             {
                 try
                 {
