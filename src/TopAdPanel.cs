@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Prilevo.English.Listening.Client.Common;
 using Prilevo.English.Listening.Client.Common.PortalWS;
 using Prilevo.Util;
 using Prilevo.English.Listening.Client.Properties;
