@@ -24,7 +24,7 @@ namespace Prilevo.Windows.UI.Skin
         public SkinPanel()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
-                ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+                ControlStyles.ResizeRedraw, true);
         }
 
         public Bitmap NormalBackgroundBitmap
