@@ -14,12 +14,14 @@ namespace Prilevo.English.Listening.Client.Common
         private static readonly CookieContainer Cookies = new CookieContainer();
 
         /// <summary>
-        /// The proxy, its address from the PortalServiceUrl setting of the program's config file.
+        /// The proxy, its address from the PortalServiceUrl setting of the program's config file
+        /// (EnglishListening.exe.config, whichever process hosts the program).
         /// </summary>
         public static PortalService CreateService()
         {
             PortalService service = new PortalService();
-            service.Url = ConfigurationManager.AppSettings["PortalServiceUrl"];
+            service.Url = ConfigurationManager.OpenExeConfiguration(typeof(PortalServiceFactory).Assembly.Location)
+                .AppSettings.Settings["PortalServiceUrl"].Value;
             service.CookieContainer = Cookies;
             return service;
         }

@@ -14,7 +14,8 @@ namespace Prilevo.Web.ThirdParty
         public static string Translate(string text, string from, string to)
         {
             string url = string.Format("{0}?text={1}&from={2}&to={3}",
-                ConfigurationManager.AppSettings["TranslationServiceUrl"],
+                ConfigurationManager.OpenExeConfiguration(typeof(GoogleTranslation).Assembly.Location)
+                    .AppSettings.Settings["TranslationServiceUrl"].Value,
                 Uri.EscapeDataString(text), Uri.EscapeDataString(from), Uri.EscapeDataString(to));
             using (WebClient client = new WebClient())
             {

@@ -157,7 +157,8 @@ namespace Prilevo.Windows.UI.Skin
                 return;
             }
             Rectangle dest = new Rectangle(src.X - InitialLocation.X, src.Y - InitialLocation.Y, src.Width, src.Height);
-            g.DrawImage(bitmap, dest, src, GraphicsUnit.Pixel);
+            // Not DrawImage: under Mono that can stop all drawing in this double-buffered button.
+            SkinPanel.DrawPart(g, bitmap, src, dest);
         }
 
         private static TextFormatFlags TextFlags(ContentAlignment align)

@@ -102,8 +102,15 @@ namespace Prilevo.Windows.UI.Skin
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            base.OnPaintBackground(e);
-            PaintSkin(e.Graphics, Point.Empty);
+            // The skin covers the whole panel, so BackColor and the designer's BackgroundImage are
+            // only drawn without one. Transparent children (labels, and under Mono every button a
+            // second time) paint their background through this method too. Under Mono the
+            // BackgroundImage, a 24 bpp bitmap, drawn by DrawImage into such a double-buffered
+            // child stops all further drawing there, leaving a box of BackColor with no text.
+            if (!PaintSkin(e.Graphics, Point.Empty))
+            {
+                base.OnPaintBackground(e);
+            }
         }
 
         protected override void OnEnabledChanged(EventArgs e)
@@ -200,16 +207,13 @@ namespace Prilevo.Windows.UI.Skin
         }
 
         /// <summary>
-        /// Draws src of bitmap into dest. A stretched part is filled with a scaled texture brush:
-        /// libgdiplus (Mono) draws nothing for DrawImage scaled in only one direction.
+        /// Draws src of bitmap into dest, always with a texture brush scaled to dest: libgdiplus
+        /// (Mono) draws nothing for DrawImage scaled in only one direction, and DrawImage of a
+        /// 24 bpp bitmap into a double-buffered control (SkinButton, Label) can stop all drawing
+        /// after it.
         /// </summary>
-        private static void DrawPart(Graphics g, Bitmap bitmap, Rectangle src, Rectangle dest)
+        internal static void DrawPart(Graphics g, Bitmap bitmap, Rectangle src, Rectangle dest)
         {
-            if (src.Size == dest.Size)
-            {
-                g.DrawImage(bitmap, dest, src, GraphicsUnit.Pixel);
-                return;
-            }
             using (TextureBrush brush = new TextureBrush(bitmap, WrapMode.TileFlipXY, src))
             {
                 brush.TranslateTransform(dest.X, dest.Y);
