@@ -16,8 +16,7 @@ using Xunit;
 namespace ClientTests
 {
     /// <summary>
-    /// Starts the portal server stand-in once for the test run, on the port of the tests'
-    /// App.config.
+    /// Starts the portal server stand-in once for the test run, on Port.
     /// </summary>
     public sealed class PortalServerFixture : IDisposable
     {
