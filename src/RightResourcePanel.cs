@@ -239,6 +239,7 @@ namespace Prilevo.English.Listening.Client
                 {
                     this.currentPage = 0;
                     this.QueryPage();
+                    this.UpdateStates();
                 }
             }
         }

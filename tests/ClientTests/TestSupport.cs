@@ -107,8 +107,9 @@ namespace ClientTests
     }
 
     /// <summary>
-    /// Runs a test's body on its own STA thread with a Windows Forms synchronization context (the
-    /// program's background workers report back through it), in a fresh user data folder.
+    /// Runs a test's body on its own STA thread with a synchronization context that posts to that
+    /// thread (the program's background workers report back through it), in a fresh user data
+    /// folder.
     /// </summary>
     internal static class Ui
     {
@@ -140,10 +141,12 @@ namespace ClientTests
             Exception error = null;
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 try
                 {
-                    body();
+                    using (ThisThreadContext.Install())
+                    {
+                        body();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -230,6 +233,31 @@ namespace ClientTests
         {
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
         }
+    }
+
+    /// <summary>
+    /// Under mono every WindowsFormsSynchronizationContext posts to the thread of the first one
+    /// (an earlier test's, ended), so workers would never report back: this one posts to the
+    /// test's own thread, and forms must not replace it (AutoInstall off until disposed).
+    /// </summary>
+    internal sealed class ThisThreadContext : SynchronizationContext, IDisposable
+    {
+        private readonly Control control = new Control();
+        private readonly bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+
+        public static IDisposable Install()
+        {
+            var context = new ThisThreadContext();
+            Assert.NotEqual(IntPtr.Zero, context.control.Handle);
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SetSynchronizationContext(context);
+            return context;
+        }
+
+        public override void Post(SendOrPostCallback d, object state) => control.BeginInvoke(d, new[] { state });
+        public override SynchronizationContext CreateCopy() => this;
+
+        public void Dispose() => WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
     }
 
     /// <summary>
