@@ -85,7 +85,7 @@ namespace Prilevo.English.Listening.Client
             }
         }
 
-        internal void StartDownload()
+        internal void StartDownload(bool retryFailed = true)
         {
             // Only one transfer runs at a time, because the worker is shared, and none starts
             // while offline.
@@ -103,7 +103,7 @@ namespace Prilevo.English.Listening.Client
                     }
                 }
                 //其次下载停滞
-                if (!started)
+                if (!started && retryFailed)
                 {
                     // Every Error item is reset to Ready, but only the first is started. The rest
                     // wait for the chain started from RunWorkerCompleted.
@@ -446,10 +446,10 @@ namespace Prilevo.English.Listening.Client
                 Global.SaveDownloadSettings();
                 RefreshDownloadItems();
                 // This chains to the next queued item unless StopDownload is waiting for the
-                // worker to end.
+                // worker to end; an item that just failed waits for the next start of the queue.
                 if (!stopDownload)
                 {
-                    StartDownload();
+                    StartDownload(downloadItem.Status != DownloadStatus.Error);
                 }
                 Global.MainForm.rightResourcePanel.RefreshItems();
                 // This plays an item that AddDownload or double-click queued with playNow once it
