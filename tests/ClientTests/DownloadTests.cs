@@ -64,6 +64,79 @@ namespace ClientTests
             return List(panel).Items.Cast<ListViewItem>().Select(r => r.Text).ToArray();
         }
 
+        /// <summary>
+        /// Answers each showing of the file dialog (mono shows its one DialogForm again, which
+        /// Dialogs skips) with the next path, null cancelling. Typing the folder first: mono starts
+        /// in the folder kept in ~/.mono/mwf_config or on the Desktop, and if that is gone, Open
+        /// shows a message box that this tick could not answer.
+        /// </summary>
+        private static Func<Form, DialogResult> Choose(params string[] paths)
+        {
+            return dialog =>
+            {
+                var answers = new Queue<string>(paths);
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                bool shown = true;
+                dialog.VisibleChanged += delegate { shown |= dialog.Visible; };
+                timer.Tick += delegate
+                {
+                    if (!shown || !dialog.Visible)
+                    {
+                        return;
+                    }
+                    shown = false;
+                    var fileDialog = Ui.Field<FileDialog>(dialog, "owner");
+                    Func<string, Control> field = name => (Control)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
+                    string path = answers.Dequeue();
+                    foreach (string text in path == null ? new string[0] : new[] { Path.GetDirectoryName(path), path })
+                    {
+                        field("fileNameComboBox").Text = text;
+                        ((Button)field("openSaveButton")).PerformClick();
+                    }
+                    if (fileDialog.FileName != path)
+                    {
+                        ((Button)field("cancelButton")).PerformClick();
+                    }
+                    if (answers.Count == 0)
+                    {
+                        timer.Dispose();
+                    }
+                };
+                timer.Start();
+                return DialogResult.None;
+            };
+        }
+
+        [Fact]
+        public void ALocalFilePlaysAndJoinsTheHistoryAndOpeningItAgainReusesItsEntry()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Ui.StartMainForm();
+                string mp3 = Path.Combine(Directory.CreateDirectory(Ui.DownloadDirectory).FullName, "local.mp3");
+                File.WriteAllBytes(mp3, Enumerable.Range(0, 383).SelectMany(i => new byte[417].Select((b, j) => j < 4 ? new byte[] { 0xFF, 0xFB, 0x90, 0x44 }[j] : b)).ToArray());
+                string lrc = Path.ChangeExtension(mp3, "lrc");
+                File.WriteAllText(lrc, "[00:00.00]第一句。", System.Text.Encoding.GetEncoding("gb2312"));
+
+                foreach (string transcript in new[] { lrc, null })
+                {
+                    using (var dialogs = new Dialogs(Choose(mp3, transcript)))
+                    {
+                        Ui.Call(form.leftPanel, "localButton_Click", null, EventArgs.Empty);
+                        Assert.Equal(new[] { "DialogForm" }, dialogs.Seen);
+                    }
+                    DownloadItem item = Global.HistoryManager.DownloadItems.Single();
+                    Assert.Same(item, form.bottomPlayingPanel.CurrentPlaying);
+                    Assert.Equal(new[] { "local.mp3", "本地资料", mp3, transcript ?? "" }, new[] { item.Name, item.CategoryName, item.LocalFilePath, item.OriginalTextFilePath });
+                    Assert.Equal(new[] { "local.mp3" }, Names(form.rightHistoryPanel));
+                    if (transcript != null)
+                    {
+                        Assert.Equal("第一句。", form.rightPlayingPanel.lyricsBox.Text);
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void DownloadFromTheResourceListEndsFinishedWithTheServersFileAndTranscript()
         {
