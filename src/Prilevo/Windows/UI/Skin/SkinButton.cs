@@ -109,8 +109,7 @@ namespace Prilevo.Windows.UI.Skin
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             // The panel's bitmap shows through; without one the ordinary background is drawn.
-            SkinPanel panel = Parent as SkinPanel;
-            if (panel == null || !panel.PaintSkin(e.Graphics, new Point(-Left, -Top)))
+            if (!SkinPanel.PaintParentSkin(this, e.Graphics))
             {
                 base.OnPaintBackground(e);
             }

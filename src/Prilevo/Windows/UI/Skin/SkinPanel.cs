@@ -172,6 +172,16 @@ namespace Prilevo.Windows.UI.Skin
         }
 
         /// <summary>
+        /// Draws the skin of the child's parent SkinPanel behind the child. Returns false when the
+        /// parent is no SkinPanel or has nothing to draw.
+        /// </summary>
+        internal static bool PaintParentSkin(Control child, Graphics g)
+        {
+            SkinPanel panel = child.Parent as SkinPanel;
+            return panel != null && panel.PaintSkin(g, new Point(-child.Left, -child.Top));
+        }
+
+        /// <summary>
         /// Draws bitmap cut and stretched to bounds. Returns false when there was nothing to draw.
         /// </summary>
         internal bool PaintSkin(Graphics g, Bitmap bitmap, Rectangle bounds)

@@ -172,9 +172,8 @@ namespace Prilevo.Windows.UI.Skin
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            // Shows the parent skin panel through, like SkinButton.
-            SkinPanel panel = Parent as SkinPanel;
-            if (panel == null || !panel.PaintSkin(e.Graphics, new Point(-Left, -Top)))
+            // The panel's bitmap shows through; without one the ordinary background is drawn.
+            if (!SkinPanel.PaintParentSkin(this, e.Graphics))
             {
                 base.OnPaintBackground(e);
             }
