@@ -89,7 +89,7 @@ namespace Prilevo.English.Listening.Client
             }
             Global.TryCatch(() =>
             {
-                Process.Start("mailto:" + address + "?subject=" + Uri.EscapeDataString(Subject) + "&body=" + Uri.EscapeDataString(messageTextBox.Text));
+                Global.OpenUrl("mailto:" + address + "?subject=" + Uri.EscapeDataString(Subject) + "&body=" + Uri.EscapeDataString(messageTextBox.Text));
                 DialogResult = DialogResult.OK;
             });
         }

@@ -548,18 +548,18 @@ namespace Prilevo.English.Listening.Client
         {
             Global.TryCatch(delegate ()
             {
-                Process.Start("http://www.listening-portal.example");
+                Global.OpenUrl("http://www.listening-portal.example");
             });
         }
 
         private void visitSiteMenuItem_Click(object sender, EventArgs e)
         {
-            Global.TryCatch(delegate () { Process.Start("http://www.listening-portal.example"); });
+            Global.TryCatch(delegate () { Global.OpenUrl("http://www.listening-portal.example"); });
         }
 
         private void helpMenuItem_Click(object sender, EventArgs e)
         {
-            Global.TryCatch(delegate () { Process.Start("http://www.listening-portal.example/help.html"); });
+            Global.TryCatch(delegate () { Global.OpenUrl("http://www.listening-portal.example/help.html"); });
         }
 
         private void feedBackMenuItem_Click(object sender, EventArgs e)
@@ -569,7 +569,7 @@ namespace Prilevo.English.Listening.Client
 
         private void dutyMenuItem_Click(object sender, EventArgs e)
         {
-            Global.TryCatch(delegate () { Process.Start("http://www.listening-portal.example/duty.html"); });
+            Global.TryCatch(delegate () { Global.OpenUrl("http://www.listening-portal.example/duty.html"); });
         }
     }
 }

@@ -77,7 +77,7 @@ namespace Prilevo.English.Listening.Client {
             if (!string.IsNullOrEmpty(link)
                 && Uri.TryCreate(link, UriKind.Absolute, out uri)
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)) {
-                System.Diagnostics.Process.Start(uri.AbsoluteUri);
+                Global.OpenUrl(uri.AbsoluteUri);
             }
         }
     }

@@ -229,7 +229,7 @@ namespace Prilevo.English.Listening.Client
 		{
             Global.TryCatch(() =>
             {
-                Process.Start("http://www.study-portal.example/help.html");
+                Global.OpenUrl("http://www.study-portal.example/help.html");
             });
 		}
 
@@ -262,7 +262,7 @@ namespace Prilevo.English.Listening.Client
 		{
             Global.TryCatch(() =>
             {
-                System.Diagnostics.Process.Start("http://www.study-portal.example");
+                Global.OpenUrl("http://www.study-portal.example");
             });
 		}
 

@@ -101,7 +101,7 @@ namespace Prilevo.English.Listening.Client
             // If the page cannot be opened, the message shows and the dialog stays open.
             Global.TryCatch(() =>
             {
-                Process.Start(DownloadUrl);
+                Global.OpenUrl(DownloadUrl);
                 DialogResult = DialogResult.OK;
             });
         }

@@ -91,6 +91,19 @@ namespace Prilevo.English.Listening.Client.Common
             }
         }
 
+        /// <summary>
+        /// Opens a web or mailto URL with the system's handler. Mono's Process.Start(url) never
+        /// reaches xdg-open on Linux (it fails with "Cannot find the specified file"), so there
+        /// xdg-open is started directly.
+        /// </summary>
+        public static void OpenUrl(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                Process.Start(url);
+        }
+
         public static void DebugTime(string message)
         {
             Trace.WriteLine(string.Format("{0} ms: {1}", StartTime.ElapsedMilliseconds, message));

@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.Diagnostics;
 using System.Net;
 using System.Runtime.InteropServices;
 using Prilevo.English.Listening.Client.Common.PortalWS;
@@ -39,7 +38,7 @@ namespace Prilevo.English.Listening.Client.Common
                     InternetSetCookie(url, cookie.Name, cookie.Value);
                 }
             }
-            Process.Start(url);
+            Global.OpenUrl(url);
         }
 
         [DllImport("wininet.dll", CharSet = CharSet.Auto, SetLastError = true)]

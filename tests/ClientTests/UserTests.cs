@@ -337,29 +337,97 @@ namespace ClientTests
             });
         }
 
+        /// <summary>
+        /// Runs the body with a recording xdg-open first on PATH and returns what it was handed.
+        /// </summary>
+        private static string[] Opened(Action body)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "EnglishListeningTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string record = Path.Combine(folder, "opened.txt");
+            File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + record + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                body();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            Ui.WaitUntil(() => File.Exists(record) && File.ReadAllLines(record).Length > 0, mustHappen: false);
+            Ui.Pump(500);
+            return File.Exists(record) ? File.ReadAllLines(record).OrderBy(line => line).ToArray() : new string[0];
+        }
+
         [Fact]
-        public void RecommendingWithoutAnAddressIsRefusedAndTheDialogStaysOpen()
+        public void LinksOpenTheirPagesWithTheSystemWithoutAnError()
         {
             Ui.Run(() =>
             {
                 MainForm form = Ui.StartMainForm();
-                DialogResult afterSend = DialogResult.Ignore;
+                using (var dialogs = new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                {
+                    string[] opened = Opened(() =>
+                    {
+                        foreach (string item in new[] { "captionButton_Click", "visitSiteMenuItem_Click", "helpMenuItem_Click", "feedBackMenuItem_Click", "dutyMenuItem_Click" })
+                        {
+                            Ui.Call(form, item, null, EventArgs.Empty);
+                        }
+                        foreach (string button in new[] { "helpButton_Click", "feedBackButton_Click", "personalButton_Click", "visitSiteButton_Click" })
+                        {
+                            Ui.Call(form.topUserPanel, button, null, EventArgs.Empty);
+                        }
+                    });
+                    Assert.Empty(dialogs.Seen);
+                    Assert.Equal(new[]
+                    {
+                        "http://www.listening-portal.example",
+                        "http://www.listening-portal.example",
+                        "http://www.listening-portal.example/duty.html",
+                        "http://www.listening-portal.example/FeedbackForm.aspx",
+                        "http://www.listening-portal.example/help.html",
+                        "http://www.study-portal.example",
+                        "http://www.study-portal.example/FeedbackForm.aspx",
+                        "http://www.study-portal.example/help.html",
+                        "http://www.study-portal.example/ProfileForm.aspx",
+                    }, opened);
+                }
+            });
+        }
+
+        [Fact]
+        public void RecommendingRefusesAnEmptyAddressAndHandsThePreparedMailOn()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Ui.StartMainForm();
+                DialogResult afterEmpty = DialogResult.Ignore, afterSend = DialogResult.Ignore;
                 // Sent after the answer returns: the answering timer does not tick inside its own tick.
                 using (var dialogs = new Dialogs(f =>
                 {
                     f.BeginInvoke((Action)(() =>
                     {
-                        ((CommendForm)f).Send();
+                        var commend = (CommendForm)f;
+                        commend.Send();
+                        afterEmpty = f.DialogResult;
+                        commend.addressTextBox.Text = "friend@example.com";
+                        commend.Send();
                         afterSend = f.DialogResult;
-                        f.DialogResult = DialogResult.Cancel;
                     }));
                     return DialogResult.None;
                 }))
                 {
-                    Ui.Call(form.topUserPanel, "commendButton_Click", null, EventArgs.Empty);
+                    string[] opened = Opened(() => Ui.Call(form.topUserPanel, "commendButton_Click", null, EventArgs.Empty));
                     Assert.Equal(new[] { "CommendForm", "英棒听力: 请输入朋友的邮箱地址" }, dialogs.Seen);
+                    string mail = Assert.Single(opened);
+                    Assert.StartsWith("mailto:friend@example.com?subject=" + Uri.EscapeDataString("推荐你使用英棒听力") + "&body=", mail);
+                    Assert.Contains(Uri.EscapeDataString("http://www.listening-portal.example"), mail);
                 }
-                Assert.Equal(DialogResult.None, afterSend);
+                Assert.Equal(DialogResult.None, afterEmpty);
+                Assert.Equal(DialogResult.OK, afterSend);
             });
         }
 
