@@ -87,11 +87,8 @@ namespace Prilevo.English.Listening.Client
             AcceptButton = loginButton;
             CancelButton = cancelButton;
 
-            if (Global.Settings != null)
-            {
-                userNameTextBox.Text = Global.Settings.UserName;
-                autoLoginCheckBox.Checked = Global.Settings.AutoLogin;
-            }
+            userNameTextBox.Text = Global.Settings.UserName;
+            autoLoginCheckBox.Checked = Global.Settings.AutoLogin;
             // With the name already filled in, typing starts in the password box.
             if (userNameTextBox.Text != string.Empty)
             {
@@ -131,13 +128,6 @@ namespace Prilevo.English.Listening.Client
                 MessageBox.Show(this, ex.Message, "英棒听力", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (user == null)
-            {
-                // OK with no user would read as a sign-out, so this counts as a failure.
-                MessageBox.Show(this, "登录失败", "英棒听力", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-
             // The service does not return the password; TopUserPanel stores it for auto-login.
             user.Password = password;
             LoginUser = user;

@@ -21,17 +21,11 @@ namespace Prilevo.English.Listening.Client
             BackColor = Color.FromArgb(40, 55, 70);
             ClientSize = new Size(400, 280);
 
-            // Placeholder until a real splash picture exists: a plain bitmap of one colour.
-            Bitmap image = new Bitmap(400, 250);
-            using (Graphics g = Graphics.FromImage(image))
-            {
-                g.Clear(Settings.DefaultTextBackColor);
-            }
-
+            // Placeholder until a real splash picture exists: the picture's place in one colour.
             pictureBox = new PictureBox();
             pictureBox.Location = new Point(0, 0);
             pictureBox.Size = new Size(400, 250);
-            pictureBox.Image = image;
+            pictureBox.BackColor = Settings.DefaultTextBackColor;
 
             label = new Label();
             label.Location = new Point(0, 250);
@@ -43,17 +37,6 @@ namespace Prilevo.English.Listening.Client
 
             Controls.Add(pictureBox);
             Controls.Add(label);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            // PictureBox does not dispose its image, so the bitmap made above is freed here.
-            if (disposing && pictureBox.Image != null)
-            {
-                pictureBox.Image.Dispose();
-                pictureBox.Image = null;
-            }
-            base.Dispose(disposing);
         }
     }
 }
