@@ -124,6 +124,10 @@ namespace Prilevo.English.Listening.Client
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // Under Mono the split panels report no size before the form is shown, so the panels
+            // in them are laid out again at the applied settings' sizes.
+            splitContainer_Panel1_Resize(splitContainer.Panel1, e);
+            Panel2OnResize();
             Activate();
             Global.TryCatch(delegate()
             {

@@ -31,6 +31,19 @@ namespace ClientTests
                 Assert.True(form.rightResourcePanel.Visible);
                 Assert.True(form.leftPanel.ResourceExpand);
                 Assert.Contains(Ui.Field<ListView>(form.rightResourcePanel, "listView").Items.Cast<ListViewItem>(), i => i.Text == "英语新闻");
+
+                // At the default size every button of the list's two bars lies inside its bar and
+                // covers no other control there.
+                form.Size = new Size(800, 600);
+                Ui.Pump(200);
+                foreach (Panel bar in form.rightResourcePanel.Controls.OfType<Panel>())
+                {
+                    foreach (Button button in bar.Controls.OfType<Button>())
+                    {
+                        Assert.True(bar.ClientRectangle.Contains(button.Bounds), button.Name);
+                        Assert.DoesNotContain(bar.Controls.Cast<Control>(), c => c != button && c.Visible && c.Bounds.IntersectsWith(button.Bounds));
+                    }
+                }
             });
         }
 
@@ -54,6 +67,13 @@ namespace ClientTests
                 MainForm next = Ui.StartMainForm();
                 Assert.Equal(new Size(1000, 720), next.Size);
                 Assert.Equal(200, next.splitContainer.SplitterDistance);
+                // The split panels are laid out at the saved sizes, not at the hidden form's.
+                SplitContainer split = next.splitContainer;
+                Assert.Equal(new Rectangle(0, 0, 200 - next.splitPanel.Width, split.Panel1.Height), next.leftPanel.Bounds);
+                Assert.Equal(200 - next.splitPanel.Width, next.splitPanel.Left);
+                Assert.InRange(next.splitPanel.Top, 0, split.Panel1.Height - next.splitPanel.Height);
+                Assert.Equal(new Rectangle(Point.Empty, split.Panel2.Size), next.rightResourcePanel.Bounds);
+                Assert.True(split.Panel2.Height > 200);
             });
         }
 

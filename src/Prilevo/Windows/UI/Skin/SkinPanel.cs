@@ -125,7 +125,9 @@ namespace Prilevo.Windows.UI.Skin
             // width: the panel's width when the button was placed (the designer sets the panel's
             // Size first) if the button lies within it, else the bitmap's width. With the main
             // caption (600 wide in the designer, close button at 565) widened to 794, the close
-            // button goes to 794 - (600 - 565) = 759.
+            // button goes to 794 - (600 - 565) = 759. A panel narrower than its design width
+            // leaves the buttons at their design places, so they never slide over the controls
+            // left of them.
             if (skinResizable && xResizePosition > 0)
             {
                 foreach (Control control in Controls)
@@ -145,7 +147,7 @@ namespace Prilevo.Windows.UI.Skin
                         }
                         if (designWidth > 0)
                         {
-                            int x = Width - (designWidth - button.InitialLocation.X);
+                            int x = Math.Max(button.InitialLocation.X, Width - (designWidth - button.InitialLocation.X));
                             if (button.Left != x)
                             {
                                 button.Left = x;
