@@ -88,7 +88,7 @@ namespace Prilevo.English.Listening.Client
             }
             Global.TryCatch(() =>
             {
-                Global.OpenUrl("mailto:" + address + "?subject=" + Uri.EscapeDataString(Subject) + "&body=" + Uri.EscapeDataString(messageTextBox.Text));
+                Global.OpenUrl("mailto:" + Uri.EscapeDataString(address) + "?subject=" + Uri.EscapeDataString(Subject) + "&body=" + Uri.EscapeDataString(messageTextBox.Text));
                 DialogResult = DialogResult.OK;
             });
         }

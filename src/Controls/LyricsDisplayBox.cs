@@ -216,6 +216,26 @@ namespace Prilevo.English.Listening.Client.Controls
             return -1;
         }
 
+        /// <summary>
+        /// The character under the point, or -1 right of a line's end or below the text, where
+        /// the box itself gives the line's last character or, under Mono, one of another line.
+        /// </summary>
+        public override int GetCharIndexFromPosition(Point pt)
+        {
+            int index = base.GetCharIndexFromPosition(pt);
+            if (index < 0 || index >= TextLength)
+            {
+                return -1;
+            }
+            Point position = GetPositionFromCharIndex(index);
+            int width = TextRenderer.MeasureText(Text.Substring(index, 1), Font, Size.Empty, TextFormatFlags.NoPadding).Width;
+            if (pt.Y < position.Y || pt.Y >= position.Y + Font.Height || pt.X >= position.X + width)
+            {
+                return -1;
+            }
+            return index;
+        }
+
         public bool IsSentenceVisible(int index)
         {
             return lyricsVisible && index >= 0 && index < sentences.Count

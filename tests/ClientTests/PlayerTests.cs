@@ -55,6 +55,36 @@ namespace ClientTests
             Assert.True((bool)Ui.Call(form, "ProcessCmdKey", new Message(), key));
         }
 
+        /// <summary>
+        /// A left click on the control as the window system hands it on.
+        /// </summary>
+        private static void MouseClick(Control control)
+        {
+            Ui.Call(control, "WndProc", Message.Create(control.Handle, 0x201, (IntPtr)1, (IntPtr)0x50005));
+            Ui.Call(control, "WndProc", Message.Create(control.Handle, 0x202, IntPtr.Zero, (IntPtr)0x50005));
+        }
+
+        /// <summary>
+        /// Space pressed and released as the message loop hands it on: to the focused control,
+        /// after the window's shortcut keys have seen it.
+        /// </summary>
+        private static void PressSpace(MainForm form)
+        {
+            Control focused = form;
+            while (focused.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus) is Control inner)
+            {
+                focused = inner;
+            }
+            foreach (int message in new[] { 0x100, 0x101 })
+            {
+                Message m = Message.Create(focused.Handle, message, (IntPtr)Keys.Space, IntPtr.Zero);
+                if (focused.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+                {
+                    Ui.Call(focused, "WndProc", m);
+                }
+            }
+        }
+
         private static void Click(object panel, string handler)
         {
             Ui.Call(panel, handler, null, EventArgs.Empty);
@@ -114,6 +144,13 @@ namespace ClientTests
                 Click(panel, "volumeDecButton_Click");
                 Assert.Equal(0u, Global.Settings.PlayVolume);
                 Assert.Equal(0u, player.Volume);
+
+                // A clicked player button keeps no focus, so Space then only plays and does not
+                // click the button a second time.
+                MouseClick(Ui.Field<Button>(panel, "volumeIncButton"));
+                PressSpace(form);
+                Assert.Equal(PlayingStatus.Play, panel.PlayingStatus);
+                Assert.Equal(10u, player.Volume);
             });
         }
 

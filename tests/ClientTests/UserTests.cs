@@ -161,18 +161,26 @@ namespace ClientTests
                 Ui.Pump(100);
                 var timer = Ui.Field<Timer>(panel, "translationTimer");
                 Control tip = Ui.Field<Control>(Ui.Field<ToolTip>(panel, "toolTip"), "tooltip_window");
-                Func<string, string> hover = word =>
+                Func<Point, string> hoverAt = point =>
                 {
-                    Point point = box.GetPositionFromCharIndex(box.Text.IndexOf(word) + 1);
-                    Ui.Call(panel, "lyricsBox_MouseMove", box, new MouseEventArgs(MouseButtons.None, 0, point.X + 2, point.Y + 2, 0));
+                    Ui.Call(panel, "lyricsBox_MouseMove", box, new MouseEventArgs(MouseButtons.None, 0, point.X, point.Y, 0));
                     bool started = timer.Enabled;
                     Ui.WaitUntil(() => !timer.Enabled, 3000, false);
                     Ui.Pump(100);
                     return started + " " + tip.Text;
                 };
+                Func<string, string> hover = word =>
+                {
+                    Point point = box.GetPositionFromCharIndex(box.Text.IndexOf(word) + 1);
+                    return hoverAt(new Point(point.X + 2, point.Y + 2));
+                };
 
                 Global.Settings.TranslationMode = TranlationMode.Word;
                 panel.ApplySettings();
+                // Right of a line's end and below the text lie outside every sentence.
+                Point lineEnd = box.GetPositionFromCharIndex(box.Text.IndexOf('\n'));
+                Assert.Equal("True ", hoverAt(new Point(lineEnd.X + 40, lineEnd.Y + 2)));
+                Assert.Equal("True ", hoverAt(new Point(5, box.Height - 5)));
                 Assert.Equal("True     票 [Google翻译]", hover("ticket"));
 
                 Global.Settings.TranslationMode = TranlationMode.Sentence;
@@ -413,7 +421,7 @@ namespace ClientTests
                         var commend = (CommendForm)f;
                         commend.Send();
                         afterEmpty = f.DialogResult;
-                        commend.addressTextBox.Text = "friend@example.com";
+                        commend.addressTextBox.Text = "\"Tom Lee\" <tom@example.com>, ann@example.com";
                         commend.Send();
                         afterSend = f.DialogResult;
                     }));
@@ -423,7 +431,8 @@ namespace ClientTests
                     string[] opened = Opened(() => Ui.Call(form.topUserPanel, "commendButton_Click", null, EventArgs.Empty));
                     Assert.Equal(new[] { "CommendForm", "英棒听力: 请输入朋友的邮箱地址" }, dialogs.Seen);
                     string mail = Assert.Single(opened);
-                    Assert.StartsWith("mailto:friend@example.com?subject=" + Uri.EscapeDataString("推荐你使用英棒听力") + "&body=", mail);
+                    // The whole address, encoded like the subject, in the one URL the handler gets.
+                    Assert.StartsWith("mailto:%22Tom%20Lee%22%20%3Ctom%40example.com%3E%2C%20ann%40example.com?subject=" + Uri.EscapeDataString("推荐你使用英棒听力") + "&body=", mail);
                     Assert.Contains(Uri.EscapeDataString("http://www.listening-portal.example"), mail);
                 }
                 Assert.Equal(DialogResult.None, afterEmpty);

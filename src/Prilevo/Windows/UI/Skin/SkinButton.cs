@@ -22,6 +22,9 @@ namespace Prilevo.Windows.UI.Skin
                 ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw |
                 ControlStyles.SupportsTransparentBackColor, true);
             FlatAppearance.BorderSize = 0;
+            // A click leaves the focus where it was, so the Space shortcut never also clicks the
+            // last clicked button (Mono clicks a focused button on Space's key-up).
+            SetStyle(ControlStyles.Selectable, false);
         }
 
         public Point InitialLocation
