@@ -301,18 +301,18 @@ namespace Prilevo.English.Listening.Client
             DownloadItem downloadItem = e.Argument as DownloadItem;
             if (downloadItem.Status == DownloadStatus.Downloading)
             {
-                if (System.IO.File.Exists(downloadItem.LocalFilePath))
-                {
-                    downloadItem.FinishedSize = (new System.IO.FileInfo(downloadItem.LocalFilePath)).Length;
-                }
-                else
-                {
-                    downloadItem.FinishedSize = 0;
-                    FileUtility.MakeSureDirectoryExists(downloadItem.LocalFilePath);
-                }
                 downloadingItem = downloadItem;
                 try
                 {
+                    if (System.IO.File.Exists(downloadItem.LocalFilePath))
+                    {
+                        downloadItem.FinishedSize = (new System.IO.FileInfo(downloadItem.LocalFilePath)).Length;
+                    }
+                    else
+                    {
+                        downloadItem.FinishedSize = 0;
+                        FileUtility.MakeSureDirectoryExists(downloadItem.LocalFilePath);
+                    }
                     HttpWebRequest webRequest = WebRequest.Create(downloadItem.AudioUrl) as HttpWebRequest;
                     webRequest.Proxy = WebRequest.GetSystemWebProxy();
                     webRequest.Method = "GET";
@@ -660,14 +660,16 @@ namespace Prilevo.English.Listening.Client
                         MessageBoxDefaultButton.Button2) == DialogResult.OK)
                 {
                     DownloadItem downloadItem;
+                    bool stopped = false;
                     foreach (ListViewItem viewItem in listView.SelectedItems)
                     {
                         downloadItem = viewItem.Tag as DownloadItem;
                         // The transfer is stopped before its file is deleted. StopDownload waits
-                        // until the worker has ended.
+                        // until the worker has ended, and the queue starts again below.
                         if (downloadItem.Status == DownloadStatus.Downloading)
                         {
                             StopDownload();
+                            stopped = true;
                         }
                         if (Global.MainForm.bottomPlayingPanel.CurrentPlaying == downloadItem)
                         {
@@ -697,6 +699,10 @@ namespace Prilevo.English.Listening.Client
                     // The list is rebuilt because items were removed from the manager while the
                     // loop walked the selection.
                     LoadDownloadItems();
+                    if (stopped)
+                    {
+                        StartDownload();
+                    }
                     Global.MainForm.rightResourcePanel.RefreshItems();
                     Global.MainForm.rightHistoryPanel.LoadHistoryItems();
                 }

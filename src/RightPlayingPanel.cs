@@ -208,12 +208,13 @@ namespace Prilevo.English.Listening.Client
                             lyrics = File.ReadAllText(downloadItem.OriginalTextFilePath, Encoding.GetEncoding("gb2312"));
                         }
                     }
-                    // If reading or decrypting throws, this assignment is skipped, but the modes
-                    // below are still applied to whatever text the box holds.
+                    // If reading or decrypting throws, the box is emptied instead, so no earlier
+                    // item's text stays; the modes below are still applied.
                     lyricsBox.Lyrics = lyrics;
                 }
                 catch
                 {
+                    lyricsBox.Lyrics = string.Empty;
                 }
 
                 // Saved modes are applied only after the text is assigned, because the untimed

@@ -158,12 +158,17 @@ namespace Prilevo.English.Listening.Client
                     if (loginForm.LoginUser != null)
                     {
                         Global.Settings.AutoLogin = loginForm.AutoLogin;
-                        // The name and password are stored only for auto-login. The user id is
-                        // stored on every sign-in.
+                        // The name and password are stored only for auto-login, and cleared
+                        // otherwise. The user id is stored on every sign-in.
                         if (loginForm.AutoLogin)
                         {
                             Global.Settings.UserName = loginForm.LoginUser.UserName;
                             Global.Settings.Password = loginForm.LoginUser.Password;
+                        }
+                        else
+                        {
+                            Global.Settings.UserName = String.Empty;
+                            Global.Settings.Password = String.Empty;
                         }
                         Global.Settings.UserId = loginForm.LoginUser.UserId;
                     }

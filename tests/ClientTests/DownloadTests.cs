@@ -274,6 +274,54 @@ namespace ClientTests
         }
 
         [Fact]
+        public void DeletingTheRunningDownloadStartsTheOneWaitingBehindIt()
+        {
+            Ui.Run(() =>
+            {
+                // A server that trickles its file, so the first item is still downloading when it
+                // is deleted; it stops when the client hangs up.
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        using (TcpClient client = listener.AcceptTcpClient())
+                        {
+                            byte[] head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1000000\r\n\r\n");
+                            client.GetStream().Write(head, 0, head.Length);
+                            while (true)
+                            {
+                                client.GetStream().Write(new byte[1024], 0, 1024);
+                                System.Threading.Thread.Sleep(50);
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }) { IsBackground = true }.Start();
+                Global.DownloadManager.DownloadItems.Add(new DownloadItem { MaterialId = 1003, Name = "慢", AudioUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/slow.mp3", LocalFilePath = Path.Combine(Ui.DownloadDirectory, "slow.mp3") });
+                Global.DownloadManager.DownloadItems.Add(new DownloadItem { MaterialId = 1004, Name = "等", AudioUrl = Global.Service.GetMaterial(1004).AudioUrl, LocalFilePath = Path.Combine(Ui.DownloadDirectory, "m1004.mp3") });
+                Global.SaveDownloadSettings();
+
+                MainForm form = Ui.StartMainForm();
+                DownloadItem running = Global.DownloadManager.DownloadItems.Get(1003), waiting = Global.DownloadManager.DownloadItems.Get(1004);
+                Ui.WaitUntil(() => running.FinishedSize > 0);
+                Assert.Equal(DownloadStatus.Ready, waiting.Status);
+                Select(form.rightDownloadPanel, running);
+                using (new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                {
+                    Ui.Call(form.rightDownloadPanel, "deleteContextMenuItem_Click", null, EventArgs.Empty);
+                }
+                listener.Stop();
+                Assert.Equal(new[] { waiting }, Global.DownloadManager.DownloadItems);
+                WaitFor(waiting, DownloadStatus.Finished);
+                Assert.Equal(ServerFile(waiting), File.ReadAllBytes(waiting.LocalFilePath));
+            });
+        }
+
+        [Fact]
         public void ItemsSortByEachKeyAndASecondMenuClickReversesTheOrder()
         {
             DateTime now = DateTime.Now;

@@ -298,6 +298,16 @@ namespace ClientTests
                 Assert.Equal("alice", Global.CurrentUser.UserName);
                 Assert.Equal("爱丽丝", Text(next.topUserPanel, "loginButton"));
                 Assert.Equal("切换用户/注销", Ui.Field<ToolStripMenuItem>(next, "loginMenuItem").Text);
+
+                // A later sign-in without auto-login forgets the stored name and password.
+                using (new Dialogs(Dialogs.Answer(DialogResult.OK), SignIn("bob", "bob123")))
+                {
+                    Ui.Call(next, "loginMenuItem_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal("bob", Global.CurrentUser.UserName);
+                Assert.Equal(string.Empty, Global.Settings.UserName);
+                Assert.Equal(string.Empty, Global.Settings.Password);
+                Assert.DoesNotContain("alice", SettingsFile);
             });
         }
 
