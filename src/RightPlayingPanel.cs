@@ -392,7 +392,7 @@ namespace Prilevo.English.Listening.Client
             UpdateStates();
         }
 
-        TranlationMode translationMode = TranlationMode.None;
+        TranslationMode translationMode = TranslationMode.None;
         Point translationPoint;
         private void lyricsBox_MouseMove(object sender, MouseEventArgs e)
         {
@@ -405,7 +405,7 @@ namespace Prilevo.English.Listening.Client
                 translationTimer.Stop();
                 toolTip.Hide(lyricsBox as IWin32Window);
                 // Translation mode is None until ApplySettings copies it from the settings.
-                if (translationMode != TranlationMode.None)
+                if (translationMode != TranslationMode.None)
                 {
                     translationTimer.Start();
                 }
@@ -427,11 +427,11 @@ namespace Prilevo.English.Listening.Client
                 if (sentenceIndex >= 0 && lyricsBox.IsSentenceVisible(sentenceIndex))
                 {
                     string text = string.Empty;
-                    if (translationMode == TranlationMode.Sentence)
+                    if (translationMode == TranslationMode.Sentence)
                     {
                         text = lyricsBox.GetLine(index);
                     }
-                    else if (translationMode == TranlationMode.Word)
+                    else if (translationMode == TranslationMode.Word)
                     {
                         text = lyricsBox.GetWord(index);
                     }

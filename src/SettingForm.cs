@@ -74,7 +74,7 @@ namespace Prilevo.English.Listening.Client
             pageSizeUpDown.Increment = 1;
             Controls.Add(pageSizeUpDown);
 
-            // The items follow the order of TranlationMode, so the index is the enum value.
+            // The items follow the order of TranslationMode, so the index is the enum value.
             AddCaption("翻译方式：", 172);
             translationModeComboBox = new ComboBox();
             translationModeComboBox.Location = new Point(130, 169);
@@ -156,7 +156,7 @@ namespace Prilevo.English.Listening.Client
             TextFocusColor = Settings.DefaultTextFocusColor;
             TextFont = Settings.DefaultTextFont;
             pageSizeUpDown.Value = Settings.DefaultPageSize;
-            translationModeComboBox.SelectedIndex = (int)TranlationMode.None;
+            translationModeComboBox.SelectedIndex = (int)TranslationMode.None;
             downloadDirectoryTextBox.Text = Settings.DefaultDownloadDirectory;
         }
 
@@ -171,7 +171,7 @@ namespace Prilevo.English.Listening.Client
             settings.TextFocusColor = TextFocusColor;
             settings.TextFont = TextFont;
             settings.PageSize = (int)pageSizeUpDown.Value;
-            settings.TranslationMode = (TranlationMode)Math.Max(0, translationModeComboBox.SelectedIndex);
+            settings.TranslationMode = (TranslationMode)Math.Max(0, translationModeComboBox.SelectedIndex);
             settings.DownloadDirectory = downloadDirectoryTextBox.Text.Trim();
             DialogResult = DialogResult.OK;
         }

@@ -56,7 +56,7 @@ namespace Prilevo.English.Listening.Client
         public int PageSize;
         public PlayingMode PlayingMode;
         public TextDisplayMode TextDisplayMode;
-        public TranlationMode TranslationMode;
+        public TranslationMode TranslationMode;
         public bool Maximized;
         public Size WindowSize;
         public int LeftPanelWidth;
@@ -163,7 +163,7 @@ namespace Prilevo.English.Listening.Client
         Resource
     }
 
-    public enum TranlationMode
+    public enum TranslationMode
     {
         None,
         Word,

@@ -58,7 +58,7 @@ namespace ClientTests
                     s.TextForeColor = Color.Yellow;
                     s.TextFont = font;
                     s.pageSizeUpDown.Value = 5;
-                    s.translationModeComboBox.SelectedIndex = (int)TranlationMode.Sentence;
+                    s.translationModeComboBox.SelectedIndex = (int)TranslationMode.Sentence;
                     s.downloadDirectoryTextBox.Text = folder;
                     s.ApplyToSettings();
                     return DialogResult.None;
@@ -87,7 +87,7 @@ namespace ClientTests
                 box = next.rightPlayingPanel.lyricsBox;
                 Assert.Equal(Color.Black.ToArgb(), box.BackColor.ToArgb());
                 Assert.Equal(font.Name, box.Font.Name);
-                Assert.Equal(TranlationMode.Sentence, Ui.Field<TranlationMode>(next.rightPlayingPanel, "translationMode"));
+                Assert.Equal(TranslationMode.Sentence, Ui.Field<TranslationMode>(next.rightPlayingPanel, "translationMode"));
                 Assert.Equal(5, Ui.Field<int>(next.rightResourcePanel, "pageSize"));
                 Assert.Equal(folder, Global.Settings.DownloadDirectory);
 
@@ -118,7 +118,7 @@ namespace ClientTests
             {
                 Global.Settings.PageSize = 0;
                 Global.Settings.TextBackColor = Color.Black;
-                Global.Settings.TranslationMode = TranlationMode.Word;
+                Global.Settings.TranslationMode = TranslationMode.Word;
                 using (var form = new SettingForm())
                 {
                     Assert.Equal(1, form.pageSizeUpDown.Value);
@@ -131,7 +131,7 @@ namespace ClientTests
                     Assert.Equal(Settings.DefaultTextFocusColor, form.TextFocusColor);
                     Assert.Same(Settings.DefaultTextFont, form.TextFont);
                     Assert.Equal(Settings.DefaultPageSize, form.pageSizeUpDown.Value);
-                    Assert.Equal((int)TranlationMode.None, form.translationModeComboBox.SelectedIndex);
+                    Assert.Equal((int)TranslationMode.None, form.translationModeComboBox.SelectedIndex);
                     Assert.Equal(Settings.DefaultDownloadDirectory, form.downloadDirectoryTextBox.Text);
                     Assert.Equal(Color.Black.ToArgb(), Global.Settings.TextBackColor.ToArgb());
 
@@ -175,7 +175,7 @@ namespace ClientTests
                     return hoverAt(new Point(point.X + 2, point.Y + 2));
                 };
 
-                Global.Settings.TranslationMode = TranlationMode.Word;
+                Global.Settings.TranslationMode = TranslationMode.Word;
                 panel.ApplySettings();
                 // Right of a line's end and below the text lie outside every sentence.
                 Point lineEnd = box.GetPositionFromCharIndex(box.Text.IndexOf('\n'));
@@ -183,11 +183,11 @@ namespace ClientTests
                 Assert.Equal("True ", hoverAt(new Point(5, box.Height - 5)));
                 Assert.Equal("True     票 [Google翻译]", hover("ticket"));
 
-                Global.Settings.TranslationMode = TranlationMode.Sentence;
+                Global.Settings.TranslationMode = TranslationMode.Sentence;
                 panel.ApplySettings();
                 Assert.Equal("True     选择这最好的答案. [Google翻译]", hover("best"));
 
-                Global.Settings.TranslationMode = TranlationMode.None;
+                Global.Settings.TranslationMode = TranslationMode.None;
                 panel.ApplySettings();
                 Assert.StartsWith("False ", hover("man"));
             });
