@@ -275,7 +275,7 @@ namespace Prilevo.English.Listening.Client
             this.menuButton.Size = new Size(18, 18);
             this.menuButton.TabIndex = 4;
             this.menuButton.UseVisualStyleBackColor = false;
-            this.menuButton.Click += new System.EventHandler(this.settingsButton_Click);
+            this.menuButton.Click += new System.EventHandler(this.menuButton_Click);
             // 
             // captionLabel
             // 
@@ -328,7 +328,7 @@ namespace Prilevo.English.Listening.Client
             this.minimizeButton.Size = new Size(18, 18);
             this.minimizeButton.TabIndex = 0;
             this.minimizeButton.UseVisualStyleBackColor = false;
-            this.minimizeButton.Click += new System.EventHandler(this.minimizeBox_Click);
+            this.minimizeButton.Click += new System.EventHandler(this.minimizeButton_Click);
             // 
             // topUserPanel
             // 

@@ -84,7 +84,7 @@ namespace Prilevo.English.Listening.Client
                 Global.LoadDownloadSettings();
                 Global.DebugTime("Load download end");
 
-                topAdPanel.Intialize();
+                topAdPanel.Initialize();
                 bottomPlayingPanel.Initialize();
                 rightPlayingPanel.Initialize();
                 rightDownloadPanel.Initialize();
@@ -238,7 +238,7 @@ namespace Prilevo.English.Listening.Client
             Close();
         }
 
-        private void minimizeBox_Click(object sender, EventArgs e)
+        private void minimizeButton_Click(object sender, EventArgs e)
         {
             WindowState = FormWindowState.Minimized;
         }
@@ -456,7 +456,7 @@ namespace Prilevo.English.Listening.Client
             }
         }
 
-        private void settingsButton_Click(object sender, EventArgs e)
+        private void menuButton_Click(object sender, EventArgs e)
         {
             mainMenu.Show(menuButton, 0, menuButton.Height);
         }
@@ -470,7 +470,7 @@ namespace Prilevo.English.Listening.Client
                 // disconnect only updates the flag.
                 if (Global.Connected)
                 {
-                    topAdPanel.Intialize();
+                    topAdPanel.Initialize();
                     rightDownloadPanel.StartDownload();
                 }
             });

@@ -18,7 +18,7 @@ namespace Prilevo.English.Listening.Client
         private DownloadItem downloadingItem;
         private DownloadItem playingItem;
         private bool stopDownload;
-        private bool foreceStop;
+        private bool forceStop;
 
         public RightDownloadPanel()
         {
@@ -426,12 +426,12 @@ namespace Prilevo.English.Listening.Client
                 {
                     if (e.Cancelled)
                     {
-                        // foreceStop is set only by the user's stop actions and is cleared here
+                        // forceStop is set only by the user's stop actions and is cleared here
                         // after one use.
-                        if (foreceStop)
+                        if (forceStop)
                         {
                             downloadItem.Status = DownloadStatus.Stop;
-                            foreceStop = false;
+                            forceStop = false;
                         }
                         else
                         {
@@ -624,7 +624,7 @@ namespace Prilevo.English.Listening.Client
                 DownloadItem downloadItem = SelectedDownloadItem;
                 if (downloadItem != null && downloadItem.Status == DownloadStatus.Downloading)
                 {
-                    foreceStop = true;
+                    forceStop = true;
                     StopDownload();
                     RefreshDownloadItems();
                     Global.MainForm.rightResourcePanel.RefreshItems();
@@ -727,7 +727,7 @@ namespace Prilevo.English.Listening.Client
                     {
                         // Double-click toggles the state: it starts a Ready, Error or Stop item,
                         // stops a running one as a user stop, and plays a finished one.
-                        foreceStop = true;
+                        forceStop = true;
                         StopDownload();
                     }
                     else if (downloadItem.Status == DownloadStatus.Finished)

@@ -15,7 +15,7 @@ namespace Prilevo.English.Listening.Client {
             InitializeComponent();
         }
 
-        internal void Intialize() {
+        internal void Initialize() {
             adShowTimer.Start();
 
             if (!adLoaded && Global.Connected && !adGetWorker.IsBusy) {
@@ -34,7 +34,7 @@ namespace Prilevo.English.Listening.Client {
 
         private void adGetWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             TryCatch.RunBG(delegate() {
-                // On failure adLoaded stays false, so a later Intialize call fetches again.
+                // On failure adLoaded stays false, so a later Initialize call fetches again.
                 if (e.Error != null) {
                     return;
                 }

@@ -171,7 +171,7 @@ namespace ClientTests
         {
             Ui.Run(() =>
             {
-                // The window's start calls topAdPanel.Intialize(), whose worker asks the service.
+                // The window's start calls topAdPanel.Initialize(), whose worker asks the service.
                 MainForm form = Ui.StartMainForm();
                 var worker = Ui.Field<BackgroundWorker>(AdPanel(form), "adGetWorker");
                 Ui.WaitUntil(() => !worker.IsBusy && Global.AdManager.AdPages.Count == 2);
