@@ -543,8 +543,7 @@ namespace Prilevo.English.Listening.Client
       {
         // For the same item this only resumes when it is not already playing, so a second request
         // does not restart it.
-        WMp3PlayerStatus status = this.player.Status;
-        if (status != WMp3PlayerStatus.Play)
+        if (this.player.Status != WMp3PlayerStatus.Play)
         {
           this.player.Play();
           this.playingTimer.Start();
@@ -622,8 +621,7 @@ namespace Prilevo.English.Listening.Client
     {
       if (this.playingItem != null)
       {
-        WMp3PlayerStatus status = this.player.Status;
-        if (status != WMp3PlayerStatus.Closed)
+        if (this.player.Status != WMp3PlayerStatus.Closed)
         {
           this.player.Stop();
         }
@@ -776,8 +774,7 @@ namespace Prilevo.English.Listening.Client
     {
       if (this.playingItem != null)
       {
-        WMp3PlayerStatus status = this.player.Status;
-        if (status == WMp3PlayerStatus.Play)
+        if (this.player.Status == WMp3PlayerStatus.Play)
         {
           this.player.Pause();
         }
@@ -845,12 +842,11 @@ namespace Prilevo.English.Listening.Client
       {
         if (key == Keys.Space)
         {
-          WMp3PlayerStatus status = this.player.Status;
-          if (status == WMp3PlayerStatus.Play)
+          if (this.player.Status == WMp3PlayerStatus.Play)
           {
             Pause();
           }
-          else if (status != WMp3PlayerStatus.Play)
+          else
           {
             Play();
           }

@@ -44,8 +44,7 @@ namespace Prilevo.English.Listening.Client
 				}
 				else if( propertyName == "Size" )
 				{
-					int size = downloadItem1.Size;
-					result = size.CompareTo( downloadItem2.Size );
+					result = downloadItem1.Size.CompareTo( downloadItem2.Size );
 				}
 				else if( propertyName == "LastPlayTime" )
 				{

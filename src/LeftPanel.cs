@@ -251,7 +251,7 @@ namespace Prilevo.English.Listening.Client
 						return;
 					}
 
-					// check if exits history item
+					// check for an existing history item
 					downloadItem = Global.HistoryManager.DownloadItems.Get(localFilePath);
 					// Opening the same path again reuses its history entry, and the fields below
 					// overwrite the earlier values.

@@ -131,8 +131,9 @@ namespace Prilevo.English.Listening.Client
             Activate();
             Global.TryCatch(delegate()
             {
-                if (Global.Connected && !CheckClientVersion())
+                if (Global.Connected)
                 {
+                    CheckClientVersion();
                 }
             });
         }

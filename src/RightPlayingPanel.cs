@@ -201,7 +201,7 @@ namespace Prilevo.English.Listening.Client
                             // The key is the id's hash code written with the invariant culture, so
                             // the user's regional number format cannot change the key and break
                             // decryption.
-                            lyrics = Prilevo.Util.Encrypt.TripleDESEncrypt.Decrypt(lyrics, downloadItem.MaterialId.GetHashCode().ToString(CultureInfo.InvariantCulture));
+                            lyrics = TripleDESEncrypt.Decrypt(lyrics, downloadItem.MaterialId.GetHashCode().ToString(CultureInfo.InvariantCulture));
                         }
                         else
                         {
@@ -403,7 +403,7 @@ namespace Prilevo.English.Listening.Client
                 // Each move restarts the timer, so a lookup fires only after the mouse rests for
                 // the timer interval. Any translation already on screen is hidden.
                 translationTimer.Stop();
-                toolTip.Hide(lyricsBox as IWin32Window);
+                toolTip.Hide(lyricsBox);
                 // Translation mode is None until ApplySettings copies it from the settings.
                 if (translationMode != TranslationMode.None)
                 {
@@ -444,7 +444,7 @@ namespace Prilevo.English.Listening.Client
                         {
                             string translation = GoogleTranslation.Translate(text, "en", "zh-CN");
                             // Shown at the resting point for 5 seconds.
-                            toolTip.Show("    " + translation + " [Google翻译]", lyricsBox as IWin32Window, translationPoint, 5000);
+                            toolTip.Show("    " + translation + " [Google翻译]", lyricsBox, translationPoint, 5000);
                         }
                         catch
                         {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using Prilevo.English.Listening.Client.Common;
 using Prilevo.English.Listening.Client.Common.PortalWS;
@@ -274,8 +273,7 @@ namespace Prilevo.English.Listening.Client
 
             if (this.categoryId >= 0)
             {
-                List<Category> categories = Global.Categories;
-                foreach (Category category in categories)
+                foreach (Category category in Global.Categories)
                 {
                     if (category.ParentId == this.categoryId)
                     {
@@ -291,8 +289,7 @@ namespace Prilevo.English.Listening.Client
                 // Both ASCII and full-width comma and semicolon separate keywords; empty pieces
                 // are dropped, so a keyword made only of separators matches no category.
                 string[] keywords = this.keyword.Split(new char[] { ' ', ',', ';', '\t', '，', '；' }, StringSplitOptions.RemoveEmptyEntries);
-                List<Category> categories = Global.Categories;
-                foreach (Category category in categories)
+                foreach (Category category in Global.Categories)
                 {
                     if (this.MatchKeywords(category, keywords))
                     {

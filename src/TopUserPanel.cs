@@ -78,7 +78,7 @@ namespace Prilevo.English.Listening.Client
             if (key != String.Empty && key != originalText)
             {
                 Global.MainForm.RightPanelMode = RightPanelMode.Resource;
-                Global.MainForm.rightResourcePanel.Query(searchTextBox.Text.Trim());
+                Global.MainForm.rightResourcePanel.Query(key);
             }
         }
 
@@ -94,11 +94,10 @@ namespace Prilevo.English.Listening.Client
 		{			
             Global.TryCatch(() =>
             {
-                // 13 is the carriage return sent by the Enter key.
-                if (e.KeyChar == 13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     Search();
-                } // end of if (e.KeyChar == 13)
+                }
             });
 		}
 
