@@ -41,8 +41,8 @@ namespace Prilevo.English.Listening.Client
         {
             // The button for the current view is disabled, and the large-icon one also whenever
             // large icons are not allowed.
-            largeIconButton.Enabled = AllowLargeIcon && !(listView.View == View.LargeIcon);
-            detailButton.Enabled    = !(listView.View == View.Details);
+            largeIconButton.Enabled = AllowLargeIcon && listView.View != View.LargeIcon;
+            detailButton.Enabled    = listView.View != View.Details;
         }
 
         protected override void OnResize(EventArgs e)

@@ -10,10 +10,6 @@ namespace Prilevo.English.Listening.Client.Common.PortalWS
     [WebServiceBinding(Name = "PortalServiceSoap", Namespace = PortalNamespace.Value)]
     public class PortalService : SoapHttpClientProtocol
     {
-        public PortalService()
-        {
-        }
-
         [SoapDocumentMethod(PortalNamespace.Value + "GetLatestVersion",
             RequestNamespace = PortalNamespace.Value, ResponseNamespace = PortalNamespace.Value,
             Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
