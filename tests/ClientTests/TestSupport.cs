@@ -29,6 +29,10 @@ namespace ClientTests
             // tests' server.
             string config = typeof(Global).Assembly.Location + ".config";
             File.WriteAllText(config, File.ReadAllText(config).Replace(":8731/", ":" + Port + "/"));
+            // Under Mono a window disposed while its ad picture is still loading keeps that
+            // connection busy for good. The tests close many windows in one process, so two
+            // connections per host (the default) would run out and later requests time out.
+            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
             StartServer(Port);
         }
 
